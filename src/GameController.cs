@@ -49,6 +49,7 @@ public class GameController : MonoBehaviour
         isPause = false;
         playerHealth = 1000;
         currentHealth = 1000;
+        BestScore = PlayerPrefs.GetInt("BestScore");
 
         // Sizes are fractions of screen height. At 1080 px tall the bar is 358 by 46 at (183, 70).
         btnHealthWidth = ((int)((Screen.height * 0.332f)));
@@ -64,7 +65,7 @@ public class GameController : MonoBehaviour
         if (Score > BestScore)
         {
             BestScore = Score;
-            PlayerPrefs.SetInt("BestScore:", BestScore);
+            PlayerPrefs.SetInt("BestScore", BestScore);
             PlayerPrefs.Save();
         }
 
@@ -83,6 +84,7 @@ public class GameController : MonoBehaviour
             {
                 Time.timeScale = 1;
                 audio.enabled = true;
+                Disable_Control.SetActive(true);
             }
         }
 
