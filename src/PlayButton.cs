@@ -41,9 +41,9 @@ public class PlayButton : MonoBehaviour {
 
 	/// <summary>
 	/// Screen size is read once here, so layouts using SW and SH keep the size from when the
-	/// component was created.
+	/// component woke.
 	/// </summary>
-	public PlayButton(){
+	public virtual void Awake(){
 		SW = Screen.width;
 		SH = Screen.height;
 		istexTryMe = true;

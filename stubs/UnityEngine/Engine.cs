@@ -107,10 +107,15 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode code) => key == code.ToString();
     }
 
+    /// <summary>As in the engine, it may not be read while a component is being constructed.</summary>
     public static class Screen
     {
-        public static int width => 1920;
-        public static int height => 1080;
+        internal static bool constructing;
+        public static int width => constructing ? throw Refused() : 1920;
+        public static int height => constructing ? throw Refused() : 1080;
+
+        static InvalidOperationException Refused() =>
+            new InvalidOperationException("Screen can't be read in a component's constructor; read it in Awake or Start");
     }
 
     public static class Time

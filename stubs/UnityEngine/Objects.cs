@@ -51,10 +51,15 @@ namespace UnityEngine
 
         public void SetActive(bool value) => activeSelf = value;
 
+        /// <summary>The component is constructed, then wakes at once.</summary>
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T { gameObject = this };
+            Screen.constructing = true;
+            T component;
+            try { component = new T { gameObject = this }; }
+            finally { Screen.constructing = false; }
             components.Add(component);
+            Engine.Call(component, "Awake");
             return component;
         }
 
