@@ -234,7 +234,7 @@ public class GameController : MonoBehaviour
 
             if (GUI.Button(new Rect(Screen.width * 0.39f,Screen.height * 0.33f,Screen.width * 0.22f,Screen.height * 0.14f),string.Empty,guiSkin.customStyles[2]))
             {
-				AudioListener.volume = 1;
+				if (PlayerPrefs.GetString("MusicOn") == "True") AudioListener.volume = 1;
                 isPause = false;
 				Time.timeScale = 1;
 				audio.enabled= true;
@@ -244,7 +244,7 @@ public class GameController : MonoBehaviour
             }
             if (GUI.Button(new Rect(Screen.width * 0.385f,Screen.height * 0.49f,Screen.width * 0.22f,Screen.height * 0.14f),string.Empty,guiSkin.customStyles[3]))
             {
-				AudioListener.volume = 1;
+				if (PlayerPrefs.GetString("MusicOn") == "True") AudioListener.volume = 1;
 				// A coroutine runs up to its first yield at once, so the activity indicator starts
 				// before the synchronous LoadLevel below.
 				StartCoroutine(Load());	
@@ -320,7 +320,7 @@ public class GameController : MonoBehaviour
 			}
 			if (GUI.Button(new Rect(Screen.width * 0.385f,Screen.height * 0.49f,Screen.width * 0.22f,Screen.height * 0.14f),string.Empty,guiSkin.customStyles[3]))
 			{
-				AudioListener.volume = 1;
+				if (PlayerPrefs.GetString("MusicOn") == "True") AudioListener.volume = 1;
 				StartCoroutine(Load());
 				Time.timeScale = 1;
 				audio.enabled=true;	

@@ -155,7 +155,8 @@ public class PlayButton : MonoBehaviour {
 				{
 					if (GUI.Button(new Rect(SW *0.30f,SH *0.48f,SH *0.30f, SH *0.1f), musicOffText,mySkin.customStyles[5]))
 					{
-					GetComponent<AudioSource>().PlayOneShot(buttonClick,2);
+						if (PlayerPrefs.GetString("SoundOn") == "True")
+							GetComponent<AudioSource>().PlayOneShot(buttonClick,2);
 						PlayerPrefs.SetString("MusicOn", "True");
 						PlayerPrefs.Save();
 					}
