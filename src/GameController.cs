@@ -52,16 +52,15 @@ public class GameController : MonoBehaviour
         BestScore = PlayerPrefs.GetInt("BestScore");
 
         // Sizes are fractions of screen height. At 1080 px tall the bar is 358 by 46 at (183, 70).
-        btnHealthWidth = ((int)((Screen.height * 0.332f)));
-        btnHealthHeight = ((int)((Screen.height * 0.043f)));
-        btnHealthX = ((int)((Screen.height * 0.170f)));
-        btnHealthY = ((int)((Screen.height * 0.065f)));
+        btnHealthWidth = (int)(Screen.height * 0.332f);
+        btnHealthHeight = (int)(Screen.height * 0.043f);
+        btnHealthX = (int)(Screen.height * 0.170f);
+        btnHealthY = (int)(Screen.height * 0.065f);
 		EnemiesLeft = GameObject.FindGameObjectsWithTag ("Enemy").Length;
     }
 
     public virtual void Update()
     {
-		bool levelCleared = true;
         if (Score > BestScore)
         {
             BestScore = Score;
@@ -88,65 +87,65 @@ public class GameController : MonoBehaviour
             }
         }
 
-		// levelCleared is always true, so each block runs whenever unlock is set and the scene
-		// name matches. After clearing, the key is rewritten and saved every frame.
-		if(Application.loadedLevelName== "Zombie_Level1" && unlock == levelCleared)
+		// Each block runs whenever unlock is set and the scene name matches. After clearing, the
+		// key is rewritten and saved every frame.
+		if(Application.loadedLevelName== "Zombie_Level1" && unlock)
 		{
 			Debug.Log ("Zombie_Level1");
 			PlayerPrefs.SetInt("level1_clr", 1);
 			PlayerPrefs.Save();
 		}
 
-		if(Application.loadedLevelName== "Zombie_Level2" && unlock == levelCleared)
+		if(Application.loadedLevelName== "Zombie_Level2" && unlock)
 		{
 			
 			PlayerPrefs.SetInt("level2_clr", 1);
 			PlayerPrefs.Save();
 		}
 		
-		if(Application.loadedLevelName== "Zombie_Level3" && unlock == levelCleared)
+		if(Application.loadedLevelName== "Zombie_Level3" && unlock)
 		{
 			
 			PlayerPrefs.SetInt("level3_clr", 1);
 			PlayerPrefs.Save();
 		}
 
-		if(Application.loadedLevelName== "Zombie_Level4" && unlock == levelCleared)
+		if(Application.loadedLevelName== "Zombie_Level4" && unlock)
 		{
 			
 			PlayerPrefs.SetInt("level4_clr", 1);
 			PlayerPrefs.Save();
 		}
 
-		if(Application.loadedLevelName== "Zombie_Level5" && unlock == levelCleared)
+		if(Application.loadedLevelName== "Zombie_Level5" && unlock)
 		{
 			
 			PlayerPrefs.SetInt("level5_clr", 1);
 			PlayerPrefs.Save();
 		}
 
-		if(Application.loadedLevelName== "Zombie_Level6" && unlock == levelCleared)
+		if(Application.loadedLevelName== "Zombie_Level6" && unlock)
 		{
 			
 			PlayerPrefs.SetInt("level6_clr", 1);
 			PlayerPrefs.Save();
 		}
 
-		if(Application.loadedLevelName== "Zombie_Level7" && unlock == levelCleared)
+		if(Application.loadedLevelName== "Zombie_Level7" && unlock)
 		{
 			
 			PlayerPrefs.SetInt("level7_clr", 1);
 			PlayerPrefs.Save();
 		}
 
-		if(Application.loadedLevelName== "Zombie_Level8" && unlock == levelCleared)
+		if(Application.loadedLevelName== "Zombie_Level8" && unlock)
 		{
 			
 			PlayerPrefs.SetInt("level8_clr", 1);
 			PlayerPrefs.Save();
 		}
 
-		if(Application.loadedLevelName== "Zombie_Level9" && unlock == levelCleared)
+		if(Application.loadedLevelName== "Zombie_Level9" && unlock)
 		{
 			
 			PlayerPrefs.SetInt("level9_clr", 1);
@@ -270,7 +269,7 @@ public class GameController : MonoBehaviour
 			PlayerPrefs.SetInt("Gameover_ads",1);
 			Time.timeScale = 0;
 			audio.enabled=false;	
-			if ((Score > BestScore))
+			if (Score > BestScore)
 			{
 				BestScore = Score;
 				PlayerPrefs.SetInt("BestScore", BestScore);
