@@ -9,9 +9,9 @@ public class logic : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        this.Gun.SetActive((false));
-        this.Shoot.SetActive((false));
-        this.Bullet.SetActive((false));
+        this.Gun.SetActive(false);
+        this.Shoot.SetActive(false);
+        this.Bullet.SetActive(false);
     }
 
     // Update is called once per frame
@@ -19,14 +19,14 @@ public class logic : MonoBehaviour
     {
     }
 
-    public virtual void OnTriggerEnter(Collider box)
+    public virtual void OnTriggerEnter(Collider other)
     {
         // Tag match is exact and case-sensitive; other colliders are ignored.
-        if (box.gameObject.tag == "Player1")
+        if (other.gameObject.tag == "Player1")
         {
-            this.Gun.SetActive((true));
-            this.Shoot.SetActive((true));
-            this.Bullet.SetActive((true));
+            this.Gun.SetActive(true);
+            this.Shoot.SetActive(true);
+            this.Bullet.SetActive(true);
             // Children are destroyed with this object, so Gun, Shoot and Bullet survive only if
             // they sit elsewhere.
             Destroy(this.gameObject, 0.5f);
