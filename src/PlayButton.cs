@@ -9,8 +9,8 @@ using System.Collections;
 public class PlayButton : MonoBehaviour {
 
 	private Texture missionBtn;
-	private Texture musicOnText;
-	private Texture musicOffText;
+	private Texture texMusicOn;
+	private Texture texMusicOff;
 	private Texture texShare;
 	private Texture texApp;
 	private Texture texSoundOn;
@@ -145,7 +145,7 @@ public class PlayButton : MonoBehaviour {
 				// The button shows the current state. Pressing it flips the key and saves it.
 				if (PlayerPrefs.GetString("MusicOn") == "True")
 				{
-					if (GUI.Button(new Rect(SW *0.30f,SH *0.48f,SH *0.30f, SH *0.1f), musicOnText,mySkin.customStyles[5]))
+					if (GUI.Button(new Rect(SW *0.30f,SH *0.48f,SH *0.30f, SH *0.1f), texMusicOn,mySkin.customStyles[5]))
 					{
 						PlayerPrefs.SetString("MusicOn", "False");
 						PlayerPrefs.Save();
@@ -153,7 +153,7 @@ public class PlayButton : MonoBehaviour {
 				}
 				else
 				{
-					if (GUI.Button(new Rect(SW *0.30f,SH *0.48f,SH *0.30f, SH *0.1f), musicOffText,mySkin.customStyles[5]))
+					if (GUI.Button(new Rect(SW *0.30f,SH *0.48f,SH *0.30f, SH *0.1f), texMusicOff,mySkin.customStyles[5]))
 					{
 						if (PlayerPrefs.GetString("SoundOn") == "True")
 							GetComponent<AudioSource>().PlayOneShot(buttonClick,2);
@@ -209,8 +209,8 @@ public class PlayButton : MonoBehaviour {
 	/// </summary>
 	public virtual void LoadMyResources(){
 		missionBtn = (Texture) Resources.Load ("Play",typeof(Texture));
-		musicOnText = (Texture) Resources.Load ("Music_On_Btn",typeof(Texture));
-		musicOffText = (Texture) Resources.Load ("Music_Off_Btn",typeof(Texture));
+		texMusicOn = (Texture) Resources.Load ("Music_On_Btn",typeof(Texture));
+		texMusicOff = (Texture) Resources.Load ("Music_Off_Btn",typeof(Texture));
 		texShare = (Texture) Resources.Load ("Share_Btn",typeof(Texture));
 		texApp = (Texture) Resources.Load ("more_apps_btn",typeof(Texture));
 		texSoundOn = (Texture) Resources.Load ("Sound_On_Btn",typeof(Texture));
